@@ -1,9 +1,8 @@
 using System;
-using IAStorUtil.L10N.IAStorUtil;
+using static IAStorUtil.L10N.IAStorUtil;
 using System.Globalization;
 using System.Management;
 using System.Collections.ObjectModel;
-using Intel.RST.Monitor;
 using System.Text;
 using IAStorUtil.TableConverters;
 using System.Reflection;

@@ -1,8 +1,9 @@
 using System;
-using L10N = IAStorUtil.L10N.IAStorUtil;
 
 namespace IAStorUtil.TableConverters
 {
+    using L10N = IAStorUtil.L10N.IAStorUtil;
+
     /// <summary>
     /// Conversion class for NVCacheTable table.
     /// </summary>
