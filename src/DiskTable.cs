@@ -533,9 +533,7 @@ namespace IAStorUtil
         /// Copies every differing field from updatedTable and raises a notification named after
         /// that field. Unchanged values raise nothing, so listeners can react to each event without
         /// filtering. Fields are written directly, so CheckLock is not applied here. A null
-        /// updatedTable throws on the first comparison, before any field has changed. EncryptState,
-        /// EncryptStateChanging and HasSpaceForMetadata's neighbours are copied only where listed
-        /// below.
+        /// updatedTable throws on the first comparison, before any field has changed.
         /// </summary>
         public void Update(DiskTable updatedTable)
         {
@@ -617,7 +615,7 @@ namespace IAStorUtil
             if (mTotalMb != updatedTable.TotalMB)
             {
                 mTotalMb = updatedTable.TotalMB;
-                OnPropertyChanged("TotalMb");
+                OnPropertyChanged("TotalMB");
             }
 
             if (mWriteCacheEnabled != updatedTable.WriteCacheEnabled)
@@ -678,6 +676,18 @@ namespace IAStorUtil
             {
                 mLogSectorSize = updatedTable.LogSectorSize;
                 OnPropertyChanged("LogSectorSize");
+            }
+
+            if (mEncryptState != updatedTable.EncryptState)
+            {
+                mEncryptState = updatedTable.EncryptState;
+                OnPropertyChanged("EncryptState");
+            }
+
+            if (mEncryptStateChanging != updatedTable.EncryptStateChanging)
+            {
+                mEncryptStateChanging = updatedTable.EncryptStateChanging;
+                OnPropertyChanged("EncryptStateChanging");
             }
 
             if (mLockSecuritySettings != updatedTable.LockSecuritySettings)

@@ -39,9 +39,7 @@ namespace IAStorUtil
             //have to use the zh-TW instead, but CurrentCulture zh-HK can tell the localized library to find TW.
             if (string.Compare(CultureInfo.CurrentUICulture.Name, "zh-HK", StringComparison.OrdinalIgnoreCase) == 0)
             {
-                // This replaces both CurrentCulture and CurrentUICulture with zh-TW, not just the
-                // UI culture.
-                SwitchToCulture("zh-TW");
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo("zh-TW");
             }
         }
 

@@ -289,16 +289,14 @@ namespace IAStorUtil
             if (this.mMigrationsSupported != updatedTable.MigrationsSupported)
             {
                 this.mMigrationsSupported = updatedTable.MigrationsSupported;
-                // The event names for the two migration lists differ from the property names, so
-                // bindings must listen for these exact strings.
-                OnPropertyChanged("MigrSupported");
+                OnPropertyChanged("MigrationsSupported");
             }
 
             // Migrations with new disk added
             if (this.mMigrationsDiskAdd != updatedTable.MigrationsDiskAdd)
             {
                 this.mMigrationsDiskAdd = updatedTable.MigrationsDiskAdd;
-                OnPropertyChanged("MigrDiskAdd");
+                OnPropertyChanged("MigrationsDiskAdd");
             }
 
             // Disk counts supported

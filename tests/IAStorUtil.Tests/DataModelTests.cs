@@ -30,5 +30,27 @@ namespace IAStorUtil.Tests
             Assert.Equal(StorageStatus.Error, disk.Status);
             Assert.Throws<InvalidOperationException>(() => disk.SerialNo = "B");
         }
+
+        [Fact]
+        public void UpdateRaisesEachChangedPropertysOwnNameAndCopiesEncryption()
+        {
+            DiskTable disk = new DiskTable { TotalMB = 100 };
+            List<string> changed = new List<string>();
+            disk.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+            disk.Update(new DiskTable { TotalMB = 200, EncryptState = DiskEncryptionState.Encrypted, EncryptStateChanging = true });
+            Assert.Equal(new[] { "TotalMB", "EncryptState", "EncryptStateChanging" }, changed);
+            Assert.Equal(DiskEncryptionState.Encrypted, disk.EncryptState);
+            Assert.True(disk.EncryptStateChanging);
+
+            RaidLevelTable level = new RaidLevelTable();
+            changed.Clear();
+            level.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+            RaidLevelTable updated = new RaidLevelTable();
+            updated.MigrationsSupported.Add(RaidType.Raid5);
+            level.Update(updated);
+            Assert.Contains("MigrationsSupported", changed);
+            Assert.Contains("MigrationsDiskAdd", changed);
+            Assert.Equal(RaidType.Raid5, Assert.Single(level.MigrationsSupported));
+        }
     }
 }
