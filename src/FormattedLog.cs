@@ -42,6 +42,7 @@ namespace IAStorUtil
         /// <param name="resourceMgr">The resource manager that contains
         /// the log string resources.</param>
         protected FormattedLog(ResourceManager resourceMgr)
+            : this()
         {
             ResourceManager = resourceMgr;
         }
@@ -182,6 +183,8 @@ namespace IAStorUtil
             try
             {
                 string englishString = ResourceManager.GetString(id, mEnglish);
+                if (englishString == null)
+                    throw new MissingManifestResourceException(id);
 
                 if (CultureInfo.CurrentCulture.LCID == mEnglish.LCID)
                 {

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Management;
 using System.Collections.ObjectModel;
 using System.Text;
+using System.Threading;
 using IAStorUtil.TableConverters;
 using System.Reflection;
 using Microsoft.Win32;
@@ -130,7 +131,9 @@ namespace IAStorUtil
 
             RaiseEvent(new SystemInfoUpdatedEventArgs("SystemInfoUpdated"));
 
-            // Set US english language              
+            // Set US english language, and keep the caller's cultures to give back after the pass
+            CultureInfo previousCulture = Thread.CurrentThread.CurrentCulture;
+            CultureInfo previousUICulture = Thread.CurrentThread.CurrentUICulture;
             L10NUtil.SwitchToCulture("en-US");
 
             // The searchers are run again, so WMI is queried a second time. The row labels still
@@ -162,6 +165,8 @@ namespace IAStorUtil
             }
 
             SysInfoEnglish.Add("");
+            Thread.CurrentThread.CurrentCulture = previousCulture;
+            Thread.CurrentThread.CurrentUICulture = previousUICulture;
 
             SysInfoAvailable = true;
 

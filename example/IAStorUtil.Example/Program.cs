@@ -21,8 +21,6 @@ namespace IAStorUtil.Example
                 return 2;
             }
 
-            // The report switches the thread to English for its system section, so keep the
-            // caller's culture first.
             CultureInfo culture = CultureInfo.CurrentCulture;
             SystemData first = Read(args[0]);
             Console.Write(SystemReportProvider.GetTextSystemReport(first, culture, false));

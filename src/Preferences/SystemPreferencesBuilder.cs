@@ -41,8 +41,10 @@ namespace IAStorUtil.Preferences
                 }
                 catch (IOException notFound)
                 {
-                    // Only IOException is caught; for example, UnauthorizedAccessException on the
-                    // shared folder still reaches the caller.
+                    result = false;
+                }
+                catch (UnauthorizedAccessException)
+                {
                     result = false;
                 }
 
@@ -58,14 +60,14 @@ namespace IAStorUtil.Preferences
 
         public static SystemPreferences Create()
         {
-            // The null check sits outside the lock and _preferences is assigned before loading, so
-            // a concurrent caller can get the not yet loaded object.
-            if (_preferences == null)
+            // The null check and the load both run under the lock, so a concurrent caller waits
+            // for the loaded object.
+            lock (_lock)
             {
-                _preferences = new SystemPreferences();
-
-                lock (_lock)
+                if (_preferences == null)
                 {
+                    _preferences = new SystemPreferences();
+
                     try
                     {
                         XmlSerializer serializer

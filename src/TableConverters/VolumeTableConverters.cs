@@ -281,9 +281,7 @@ namespace IAStorUtil.TableConverters
             ArrayTable parentArrayTable = GetParentArrayTable(sysData, vt);
             if (parentArrayTable != null)
             {
-                // ArrayName is used as the format string, so braces in a name can make Format
-                // throw.
-                return string.Format(currentCulture, parentArrayTable.ArrayName);
+                return string.Format(currentCulture, "{0}", parentArrayTable.ArrayName);
             }
             return string.Format(currentCulture, L10N.IAStorUtil.UT_1_0_58);
         }

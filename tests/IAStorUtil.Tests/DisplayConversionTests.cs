@@ -51,6 +51,8 @@ namespace IAStorUtil.Tests
             Assert.Equal("512 bytes", VolumeTableConverters.GetPhysicalSectorSizeDisplay(volume, Sample.English));
             Assert.Equal("512 bytes", VolumeTableConverters.GetLogicalSectorSizeDisplay(volume, Sample.English));
             Assert.Equal("Array_0000", VolumeTableConverters.GetParentArrayNameDisplay(data, volume, Sample.English));
+            array.ArrayName = "Array {1}";
+            Assert.Equal("Array {1}", VolumeTableConverters.GetParentArrayNameDisplay(data, volume, Sample.English));
             Assert.Equal("No", VolumeTableConverters.GetVolumeEncryptionDisplay(data, volume, Sample.English));
             Assert.Equal("Write through", VolumeTableConverters.GetVolumeCacheDisplay(volume, Sample.English));
             Assert.Equal("64 KB", VolumeTableConverters.GetVolumeStripSizeDisplay(volume, Sample.English));

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -48,6 +49,15 @@ namespace IAStorUtil.Tests
                 .Concat(new[] { "Disk on port 1" }).Concat(disk).Concat(new[] { "Serial number: SN-B" }).Concat(diskRest)
                 .Concat(new[] { "Empty port", "Port: 2", "Port location: External", "", "" }).ToArray();
             Assert.Equal(expected, lines.Skip(hardware + 1));
+
+            // The system section's English pass gives the thread back the cultures it had.
+            Sample.KeepingCultures(() =>
+            {
+                L10NUtil.SwitchToCulture("fr-FR");
+                SystemReportProvider.GetSystemInformation(CultureInfo.CurrentCulture);
+                Assert.Equal("fr-FR", CultureInfo.CurrentCulture.Name);
+                Assert.Equal("fr-FR", CultureInfo.CurrentUICulture.Name);
+            });
         }
     }
 }
