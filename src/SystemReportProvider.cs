@@ -82,43 +82,43 @@ namespace IAStorUtil
             // GetTextSystemReport queries again next time.
             SysInfoAvailable = false;
 
-            ObjectQuery classInstance = new ObjectQuery("SELECT * FROM Win32_OperatingSystem");
-            ManagementObjectSearcher processorInfo = new ManagementObjectSearcher(classInstance);
+            ObjectQuery operatingSystemQuery = new ObjectQuery("SELECT * FROM Win32_OperatingSystem");
+            ManagementObjectSearcher operatingSystemSearcher = new ManagementObjectSearcher(operatingSystemQuery);
 
-            ObjectQuery classInstance1 = new ObjectQuery("SELECT * FROM Win32_ComputerSystem");
-            ManagementObjectSearcher processorInfo1 = new ManagementObjectSearcher(classInstance1);
+            ObjectQuery computerSystemQuery = new ObjectQuery("SELECT * FROM Win32_ComputerSystem");
+            ManagementObjectSearcher computerSystemSearcher = new ManagementObjectSearcher(computerSystemQuery);
 
-            ObjectQuery classInstance2 = new ObjectQuery("SELECT * FROM Win32_processor");
-            ManagementObjectSearcher processorInfo2 = new ManagementObjectSearcher(classInstance2);
+            ObjectQuery processorQuery = new ObjectQuery("SELECT * FROM Win32_processor");
+            ManagementObjectSearcher processorSearcher = new ManagementObjectSearcher(processorQuery);
 
-            ObjectQuery classInstance3 = new ObjectQuery("SELECT * FROM Win32_BIOS");
-            ManagementObjectSearcher processorInfo3 = new ManagementObjectSearcher(classInstance3);
+            ObjectQuery biosQuery = new ObjectQuery("SELECT * FROM Win32_BIOS");
+            ManagementObjectSearcher biosSearcher = new ManagementObjectSearcher(biosQuery);
 
-            foreach (ManagementObject caption in processorInfo.Get())
+            foreach (ManagementObject operatingSystem in operatingSystemSearcher.Get())
             {
-                SysInfo.Add(UT_1_0_18.ToString(currentCulture) + caption["Caption"].ToString());
-                SysInfo.Add(UT_1_0_19.ToString(currentCulture) + caption["Version"].ToString() + " " + Environment.OSVersion.ServicePack.ToString(currentCulture) +
+                SysInfo.Add(UT_1_0_18.ToString(currentCulture) + operatingSystem["Caption"].ToString());
+                SysInfo.Add(UT_1_0_19.ToString(currentCulture) + operatingSystem["Version"].ToString() + " " + Environment.OSVersion.ServicePack.ToString(currentCulture) +
                     " " + Environment.OSVersion.Version.Build.ToString(currentCulture));
-                SysInfo.Add(UT_1_0_20.ToString(currentCulture) + caption["csname"].ToString());
+                SysInfo.Add(UT_1_0_20.ToString(currentCulture) + operatingSystem["csname"].ToString());
             }
 
-            foreach (ManagementObject caption in processorInfo1.Get())
+            foreach (ManagementObject computerSystem in computerSystemSearcher.Get())
             {
-                SysInfo.Add(UT_1_0_21.ToString(currentCulture) + caption["Manufacturer"].ToString());
-                SysInfo.Add(UT_1_0_22.ToString(currentCulture) + caption["model"].ToString());
+                SysInfo.Add(UT_1_0_21.ToString(currentCulture) + computerSystem["Manufacturer"].ToString());
+                SysInfo.Add(UT_1_0_22.ToString(currentCulture) + computerSystem["model"].ToString());
             }
 
-            foreach (ManagementObject caption in processorInfo2.Get())
+            foreach (ManagementObject processor in processorSearcher.Get())
             {
                 // MaxClockSpeed is read as text and parsed into Int64 before FormatSpeed scales
                 // it.
-                string processorDescription = caption["Manufacturer"].ToString() + " " + caption["Caption"].ToString() + " " + FormatSpeed(Int64.Parse(caption["MaxClockSpeed"].ToString()), currentCulture);
-                SysInfo.Add(UT_1_0_23.ToString(currentCulture) + processorDescription.ToString(currentCulture));
+                string processorDescription = processor["Manufacturer"].ToString() + " " + processor["Caption"].ToString() + " " + FormatSpeed(Int64.Parse(processor["MaxClockSpeed"].ToString()), currentCulture);
+                SysInfo.Add(UT_1_0_23.ToString(currentCulture) + processorDescription);
             }
 
-            foreach (ManagementObject caption in processorInfo3.Get())
+            foreach (ManagementObject bios in biosSearcher.Get())
             {
-                SysInfo.Add(UT_1_0_24.ToString(currentCulture) + caption["Manufacturer"].ToString() + ", " + caption["SMBIOSBIOSVersion"].ToString());
+                SysInfo.Add(UT_1_0_24.ToString(currentCulture) + bios["Manufacturer"].ToString() + ", " + bios["SMBIOSBIOSVersion"].ToString());
             }
 
             // The blank row separates this block from the next section in the report.
@@ -139,29 +139,29 @@ namespace IAStorUtil
             // The searchers are run again, so WMI is queried a second time. The row labels still
             // use currentCulture, so the English text comes from the process-wide culture switch
             // made just above.
-            foreach (ManagementObject caption in processorInfo.Get())
+            foreach (ManagementObject operatingSystem in operatingSystemSearcher.Get())
             {
-                SysInfoEnglish.Add(UT_1_0_18.ToString(currentCulture) + caption["Caption"].ToString());
-                SysInfoEnglish.Add(UT_1_0_19.ToString(currentCulture) + caption["Version"].ToString() + " " + Environment.OSVersion.ServicePack.ToString(currentCulture) +
+                SysInfoEnglish.Add(UT_1_0_18.ToString(currentCulture) + operatingSystem["Caption"].ToString());
+                SysInfoEnglish.Add(UT_1_0_19.ToString(currentCulture) + operatingSystem["Version"].ToString() + " " + Environment.OSVersion.ServicePack.ToString(currentCulture) +
                     " " + Environment.OSVersion.Version.Build.ToString(currentCulture));
-                SysInfoEnglish.Add(UT_1_0_20.ToString(currentCulture) + caption["csname"].ToString());
+                SysInfoEnglish.Add(UT_1_0_20.ToString(currentCulture) + operatingSystem["csname"].ToString());
             }
 
-            foreach (ManagementObject caption in processorInfo1.Get())
+            foreach (ManagementObject computerSystem in computerSystemSearcher.Get())
             {
-                SysInfoEnglish.Add(UT_1_0_21.ToString(currentCulture) + caption["Manufacturer"].ToString());
-                SysInfoEnglish.Add(UT_1_0_22.ToString(currentCulture) + caption["model"].ToString());
+                SysInfoEnglish.Add(UT_1_0_21.ToString(currentCulture) + computerSystem["Manufacturer"].ToString());
+                SysInfoEnglish.Add(UT_1_0_22.ToString(currentCulture) + computerSystem["model"].ToString());
             }
 
-            foreach (ManagementObject caption in processorInfo2.Get())
+            foreach (ManagementObject processor in processorSearcher.Get())
             {
-                string processorDescription = caption["Manufacturer"].ToString() + " " + caption["Caption"].ToString() + " " + FormatSpeed(Int64.Parse(caption["MaxClockSpeed"].ToString()), currentCulture);
-                SysInfoEnglish.Add(UT_1_0_23.ToString(currentCulture) + processorDescription.ToString(currentCulture));
+                string processorDescription = processor["Manufacturer"].ToString() + " " + processor["Caption"].ToString() + " " + FormatSpeed(Int64.Parse(processor["MaxClockSpeed"].ToString()), currentCulture);
+                SysInfoEnglish.Add(UT_1_0_23.ToString(currentCulture) + processorDescription);
             }
 
-            foreach (ManagementObject caption in processorInfo3.Get())
+            foreach (ManagementObject bios in biosSearcher.Get())
             {
-                SysInfoEnglish.Add(UT_1_0_24.ToString(currentCulture) + caption["Manufacturer"].ToString() + ", " + caption["SMBIOSBIOSVersion"].ToString());
+                SysInfoEnglish.Add(UT_1_0_24.ToString(currentCulture) + bios["Manufacturer"].ToString() + ", " + bios["SMBIOSBIOSVersion"].ToString());
             }
 
             SysInfoEnglish.Add("");
@@ -182,11 +182,11 @@ namespace IAStorUtil
         /// </summary>
         public static void RaiseEvent(SystemInfoUpdatedEventArgs updateReason)
         {
-            EventHandler<SystemInfoUpdatedEventArgs> tmp = SystemInfoUpdated;
+            EventHandler<SystemInfoUpdatedEventArgs> handler = SystemInfoUpdated;
 
-            if (tmp != null)
+            if (handler != null)
             {
-                tmp(null, updateReason);
+                handler(null, updateReason);
             }
         }
 
@@ -252,12 +252,12 @@ namespace IAStorUtil
 
             try
             {
-                RegistryKey tcoKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Intel\IRST");
+                RegistryKey installKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Intel\IRST");
 
-                if (tcoKey != null)
+                if (installKey != null)
                 {
-                    swValue = (string)tcoKey.GetValue("LastKitInstalled");
-                    tcoKey.Close();
+                    swValue = (string)installKey.GetValue("LastKitInstalled");
+                    installKey.Close();
                 }
             }
             catch (System.Security.SecurityException)
