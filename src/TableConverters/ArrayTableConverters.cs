@@ -55,18 +55,18 @@ namespace IAStorUtil.TableConverters
         {
             // TotalSize is treated as megabytes, e.g. 3,145,728 shows as 3.0; smaller values fall
             // to the kilo-scaled branch.
-            double size = at.TotalSize / (1024.0 * 1024.0);
+            double sizeTB = at.TotalSize / (1024.0 * 1024.0);
 
-            if (size >= 1)
+            if (sizeTB >= 1)
             {
-                return string.Format(currentCulture, L10N.IAStorUtil.UT_10_5_1, Math.Round(size, 1).ToString("F1", currentCulture));
+                return string.Format(currentCulture, L10N.IAStorUtil.UT_10_5_1, Math.Round(sizeTB, 1).ToString("F1", currentCulture));
             }
             else
             {
                 // Below one unit it is divided by 1024 and rounded to a whole number, e.g. 512,000
                 // gives 500.
-                double size1 = at.TotalSize / (1024.0);
-                return string.Format(currentCulture, L10N.IAStorUtil.UT_1_0_54, Math.Round(size1).ToString("N0", currentCulture));
+                double sizeGB = at.TotalSize / (1024.0);
+                return string.Format(currentCulture, L10N.IAStorUtil.UT_1_0_54, Math.Round(sizeGB).ToString("N0", currentCulture));
             }
         }
 
@@ -89,17 +89,17 @@ namespace IAStorUtil.TableConverters
         {
 
             // FreeSize uses the same scaling as total size, so both read in matching units.
-            double size = at.FreeSize / (1024.0 * 1024.0);
+            double sizeTB = at.FreeSize / (1024.0 * 1024.0);
 
-            if (size >= 1)
+            if (sizeTB >= 1)
             {
-                return string.Format(currentCulture, L10N.IAStorUtil.UT_10_5_1, Math.Round(size, 1).ToString("F1", currentCulture));
+                return string.Format(currentCulture, L10N.IAStorUtil.UT_10_5_1, Math.Round(sizeTB, 1).ToString("F1", currentCulture));
             }
             else
             {
                 // A free size of zero shows as "0" in the smaller unit.
-                double size1 = at.FreeSize / (1024.0);
-                return string.Format(currentCulture, L10N.IAStorUtil.UT_1_0_54, Math.Round(size1).ToString("N0", currentCulture));
+                double sizeGB = at.FreeSize / (1024.0);
+                return string.Format(currentCulture, L10N.IAStorUtil.UT_1_0_54, Math.Round(sizeGB).ToString("N0", currentCulture));
             }
         }
 

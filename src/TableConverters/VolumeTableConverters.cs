@@ -65,18 +65,18 @@ namespace IAStorUtil.TableConverters
 
             // TotalSize is treated as megabytes here, so dividing by 1024² gives terabytes-scale
             // units, e.g. 2,097,152 gives 2.0.
-            double size = vt.TotalSize / (1024.0 * 1024.0);
+            double sizeTB = vt.TotalSize / (1024.0 * 1024.0);
 
-            if (size >= 1)
+            if (sizeTB >= 1)
             {
                 // Whole units at or above 1 are rounded to one decimal, e.g. 1.26 shows as "1.3".
-                return string.Format(currentCulture, L10N.IAStorUtil.UT_10_5_1, Math.Round(size, 1).ToString("F1", currentCulture));
+                return string.Format(currentCulture, L10N.IAStorUtil.UT_10_5_1, Math.Round(sizeTB, 1).ToString("F1", currentCulture));
             }
             else
             {
                 // Below one unit the value is shown one step down, e.g. 524,288 / 1024 = 512.
-                double size2 = vt.TotalSize / (1024.0);
-                return string.Format(currentCulture, L10N.IAStorUtil.UT_1_0_54, Math.Round(size2).ToString("N0", currentCulture));
+                double sizeGB = vt.TotalSize / (1024.0);
+                return string.Format(currentCulture, L10N.IAStorUtil.UT_1_0_54, Math.Round(sizeGB).ToString("N0", currentCulture));
             }
         }
         #endregion
