@@ -39,7 +39,7 @@ namespace IAStorUtil.Preferences
                         serializer.Serialize(file, preferences);
                     }
                 }
-                catch (IOException notFound)
+                catch (IOException)
                 {
                     result = false;
                 }
@@ -88,7 +88,7 @@ namespace IAStorUtil.Preferences
                         // Verify the preferences are valid
                         _preferences.IntegrityCheck();
                     }
-                    catch (IOException notFound)
+                    catch (IOException)
                     {
                         _preferences.SetDefaults();
                         // Write takes the same lock again; C# locks are reentrant on the same
@@ -148,17 +148,17 @@ namespace IAStorUtil.Preferences
                     }
                 }
             }
-            catch(System.IO.FileNotFoundException notFoundEx)
+            catch(System.IO.FileNotFoundException)
             {}
-            catch(System.ArgumentException argEx)
+            catch(System.ArgumentException)
 			{}
-            catch (System.UnauthorizedAccessException unAuthEx)
+            catch (System.UnauthorizedAccessException)
 			{}
-            catch (System.IO.PathTooLongException longEx)
+            catch (System.IO.PathTooLongException)
 			{}
-            catch (System.IO.DirectoryNotFoundException notFoundEx)
+            catch (System.IO.DirectoryNotFoundException)
 			{}
-            catch (System.NotSupportedException notSupEx)
+            catch (System.NotSupportedException)
 			{}
 
             return path;

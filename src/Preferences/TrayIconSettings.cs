@@ -52,7 +52,7 @@ namespace IAStorUtil.Preferences
                         = serializer.Deserialize(reader) as TrayIconSettings;
                 }
             }
-            catch (IOException notFound)
+            catch (IOException)
             {
                 setDefaults(preferences);
             }
