@@ -24,20 +24,18 @@ namespace IAStorUtil.Remoting
 
                 // find user group
                 string userGroup = "everyone";
-                IdentityReferenceCollection irc = new IdentityReferenceCollection();
-
-                irc = WindowsIdentity.GetCurrent().Groups;
+                IdentityReferenceCollection groups = WindowsIdentity.GetCurrent().Groups;
                 SecurityIdentifier worldSID = new SecurityIdentifier(
                    WellKnownSidType.WorldSid, null);
 
                 NTAccount ntAccount;
 
-                foreach (IdentityReference ir in irc)
+                foreach (IdentityReference group in groups)
                 {
-                    if (ir.Value == worldSID.Value)
+                    if (group.Value == worldSID.Value)
                     {
                         // sid represents "everyone" on this machine
-                        ntAccount = (NTAccount)ir.Translate(typeof(NTAccount));
+                        ntAccount = (NTAccount)group.Translate(typeof(NTAccount));
                         userGroup = ntAccount.Value;
                     }
                 }
