@@ -42,8 +42,7 @@ namespace IAStorUtil.StorageAction
 
         public void SetSizeToNoModify()
         {
-            // max uint value
-            Size = 4294967295;
+            Size = uint.MaxValue;
         }
 
         public void SetValidateExpansion()
