@@ -94,10 +94,10 @@ namespace IAStorUtil
 
             try
             {
-                Assembly a = Assembly.GetExecutingAssembly();
-                if (a != null)
+                Assembly assembly = Assembly.GetExecutingAssembly();
+                if (assembly != null)
                 {
-                    FileVersionInfo ver = FileVersionInfo.GetVersionInfo(a.Location);
+                    FileVersionInfo ver = FileVersionInfo.GetVersionInfo(assembly.Location);
                     if (ver != null)
                     {
                         // Build full path in the common program files folder with company and product name.

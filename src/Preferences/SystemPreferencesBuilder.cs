@@ -113,10 +113,10 @@ namespace IAStorUtil.Preferences
             string path = "SystemPreferences.xml";
             try
             {
-                Assembly iat = Assembly.GetExecutingAssembly();
-                if (iat != null)
+                Assembly assembly = Assembly.GetExecutingAssembly();
+                if (assembly != null)
                 {
-                    FileVersionInfo info = FileVersionInfo.GetVersionInfo(iat.Location);
+                    FileVersionInfo info = FileVersionInfo.GetVersionInfo(assembly.Location);
                     if (info != null)
                     {
                         string commonProgFiles

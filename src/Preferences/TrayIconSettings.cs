@@ -73,9 +73,9 @@ namespace IAStorUtil.Preferences
 
         private static string getFilePath()
         {
-            Assembly iat = Assembly.GetExecutingAssembly();
+            Assembly assembly = Assembly.GetExecutingAssembly();
             // The folder is named after the assembly's company and product version info.
-            FileVersionInfo info = FileVersionInfo.GetVersionInfo(iat.Location);
+            FileVersionInfo info = FileVersionInfo.GetVersionInfo(assembly.Location);
 
             string appData
                 = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
