@@ -23,7 +23,7 @@ namespace IAStorUtil
     }
     #endregion
 
-    #region ShutdownCacheType
+    #region VolCacheSize
     /// <summary>
     /// Type of shutdown to use when using the SHUTDOWN_VOLUME_CACHE command.
     /// </summary>
@@ -35,7 +35,7 @@ namespace IAStorUtil
         Size4MB = 4,
         Size16MB = 16
     };
-	#endregion // ShutdownCacheType
+	#endregion // VolCacheSize
 
     #region IrrtSubstate
     public enum IrrtSubstate
